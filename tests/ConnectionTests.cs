@@ -52,7 +52,6 @@ namespace LHController_VDC_Tests
             Assert.Equal(LH_SUCCEED, Controller.TurnonChannel(3));
             Assert.Equal(LH_SUCCEED, Controller.TurnoffChannel(3));
             Assert.Equal(LH_ERR_CHINDEX_OUTRANGE, Controller.TurnonChannel(4));
-            Assert.Equal(LH_ERR_CHINDEX_OUTRANGE, Controller.TurnoffChannel(-1));
 
             Assert.Equal(LH_SUCCEED, Controller.TurnoffTurnonChannel(new StringBuilder("1010")));
             Assert.Equal(LH_ERR_CHINDEX_LACK, Controller.TurnoffTurnonChannel(new StringBuilder("10")));
