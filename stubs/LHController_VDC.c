@@ -101,6 +101,7 @@ static int32_t leave(int32_t code)
 
 static int channel_ok(int32_t channel) { return channel >= 0 && channel < CHANNELS; }
 static int width_ok(int32_t width) { return width > 0 && width % 10 == 0; }
+static int baudrate_ok(int32_t baudrate) { return baudrate >= 75 && baudrate <= 115200; }
 
 static int is_ipv4(const char *text)
 {
@@ -161,10 +162,10 @@ static int32_t close_controller(int64_t handle)
     return leave(LH_SUCCEED);
 }
 
-/* Per-channel settings: field is the offsetof() of an int32_t[CHANNELS] in settings. */
-static int32_t *channel_setting(controller *c, size_t field, int32_t channel)
+/* field is the offsetof() of an int32_t, or of an int32_t[CHANNELS] per-channel setting, in settings. */
+static int32_t *setting(controller *c, size_t field)
 {
-    return (int32_t *)((char *)&c->now + field) + channel;
+    return (int32_t *)((char *)&c->now + field);
 }
 
 static int32_t set_channel_setting(int64_t handle, int32_t channel, size_t field, int32_t value, int valid, int32_t error)
@@ -176,7 +177,7 @@ static int32_t set_channel_setting(int64_t handle, int32_t channel, size_t field
         return leave(LH_ERR_CHINDEX_OUTRANGE);
     if (!valid)
         return leave(error);
-    *channel_setting(c, field, channel) = value;
+    setting(c, field)[channel] = value;
     return leave(LH_SUCCEED);
 }
 
@@ -187,7 +188,7 @@ static int32_t read_channel_setting(int64_t handle, int32_t channel, size_t fiel
         return leave(LH_ERR_INVALIDHANDLE);
     if (!channel_ok(channel))
         return leave(LH_ERR_CHINDEX_OUTRANGE);
-    *value = *channel_setting(c, field, channel);
+    *value = setting(c, field)[channel];
     return leave(LH_SUCCEED);
 }
 
@@ -203,7 +204,6 @@ static int32_t set_address(int64_t handle, size_t field, const char *address, in
     return leave(LH_SUCCEED);
 }
 
-/* field is the offsetof() of an int32_t in settings. */
 static int32_t set_setting(int64_t handle, size_t field, int32_t value, int valid, int32_t error)
 {
     controller *c = enter(handle);
@@ -211,7 +211,7 @@ static int32_t set_setting(int64_t handle, size_t field, int32_t value, int vali
         return leave(LH_ERR_INVALIDHANDLE);
     if (!valid)
         return leave(error);
-    *(int32_t *)((char *)&c->now + field) = value;
+    *setting(c, field) = value;
     return leave(LH_SUCCEED);
 }
 
@@ -235,7 +235,7 @@ EXPORT int32_t LHController_InitSerialPort(const char *comName, int32_t baudrate
 {
     if (!comName || strncmp(comName, "COM", 3) != 0 || comName[3] == '\0' || strspn(comName + 3, "0123456789") != strlen(comName + 3))
         return LH_ERR_INITSERIAL_FAILED;
-    if (baudrate < 75 || baudrate > 115200)
+    if (!baudrate_ok(baudrate))
         return LH_ERR_BAUDRATE;
     return open_controller(controllerHandle);
 }
@@ -509,7 +509,7 @@ EXPORT int32_t LHController_Save(int64_t controllerHandle)
 
 EXPORT int32_t LHController_SetComBaudrate(int64_t controllerHandle, int32_t baudrate)
 {
-    return set_setting(controllerHandle, SETTING(baudrate), baudrate, baudrate >= 75 && baudrate <= 115200, LH_ERR_BAUDRATE);
+    return set_setting(controllerHandle, SETTING(baudrate), baudrate, baudrate_ok(baudrate), LH_ERR_BAUDRATE);
 }
 
 EXPORT int32_t LHController_SetServerIP(int64_t controllerHandle, const char *serverip)
