@@ -232,7 +232,7 @@ namespace LHController_VDC_CS
         /// <param name="ControllerHandle">控制器控制，一个输出123参数返回控制器的句柄，后继更过函数都必须使用控制器创建的句柄进行通信。</param>
         /// <param name="serverPort">可以通过内部连接0，控制器内嵌入的配置软件连接为12416</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe int LHController_CreateEtheConnectionByIP(String serverIPAddress, Int32 serverPort, Int64* ControllerHandle);
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace LHController_VDC_CS
         /// </summary>
         /// <param name="controllerHandle"> 一个参数输出控制器的句柄无符号的22位数</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_DestroyEtheConnection(Int64 controllerHandle);
 
         public Int32 DestroyEtheConnection()
@@ -277,7 +277,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_TurnonChannel(Int64 controllerHandle, Int32 channelIndex);
 
         public Int32 TurnonChannel(Int32 channelIndex)
@@ -291,7 +291,7 @@ namespace LHController_VDC_CS
         /// <param name="baudrate">波特率设置，从75~115200，此控制器默认为19200</param>
         /// <param name="controllerHandle"> 一个参数输出控制器的句柄无符号的22位数</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_InitSerialPort(String comName, Int32 baudrate, Int64* controllerHandle);
 
         public unsafe Int32 InitSerialPort(String comName, Int32 baudrate)
@@ -312,7 +312,7 @@ namespace LHController_VDC_CS
         /// UE专用初始化之后释放串口
         /// </summary>
         /// <param name="controllerHandle"> 一个参数输出控制器的句柄无符号的22位数</param>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_ReleaseSerialPort(Int64 controllerHandle);
 
         public Int32 ReleaseSerialPort()
@@ -328,7 +328,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_TurnoffChannel(Int64 controllerHandle, Int32 channelIndex);
 
         public Int32 TurnoffChannel(Int32 channelIndex)
@@ -336,7 +336,7 @@ namespace LHController_VDC_CS
             return LHController_TurnoffChannel(ControllerHandle, channelIndex);
         }
 
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_TurnoffTurnonChannel(Int64 controllerHandle, StringBuilder channelIndex);
 
         /// <summary>
@@ -352,7 +352,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="intensity">亮度设置，连续开启的通道设置亮度是又相同衰减关系的，相当于软件中的归一化，pc命令中的亮度值设置范围为0~ChannelMax，开始亮度为1~255</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetIntensity(Int64 controllerHandle, Int32 channelIndex, Int32 intensity);
 
         public Int32 SetIntensity(Int32 channelIndex, Int32 intensity)
@@ -367,7 +367,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="intensity">光源显示的亮度</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadIntensity(Int64 controllerHandle, Int32 channelIndex, Int32* intensity);
 
         public unsafe Int32 ReadIntensity(Int32 Channel, ref Int32 Value)
@@ -387,7 +387,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="intensity">亮度设置，连续开启的通道设置亮度是又相同衰减关系的，相当于软件中的归一化，pc命令中的亮度值设置范围为0~ChannelMax，开始亮度为1~255</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_TurnonChannelSetIntensity(Int64 controllerHandle, Int32 channelIndex, Int32 intensity);
 
         public int TurnonChannelSetIntensity(int Channel, int Value)
@@ -401,7 +401,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_AStrobeTrigger(Int64 controllerHandle, Int32 channelIndex);
 
         public int AStrobeTrigger(int Channel)
@@ -419,7 +419,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="triggerWidthArry">该函数有详细的函数说明</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_ManyStrobeTrigger(Int64 controllerHandle, StringBuilder channelIndex);
 
         /// <summary>
@@ -439,7 +439,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="triggerWidthArry"> 闪光灯脉冲触发信号I</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetTriggerWidth(Int64 controllerHandle, Int32 channelIndex, Int32 triggerWidth);
 
         public int SetTriggerWidth(int channelIndex, int triggerWidth)
@@ -455,7 +455,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="triggerWidthArry">闪光灯脉冲触发信号Addition</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadTriggerWidth(Int64 controllerHandle, Int32 channelIndex, Int32* triggerWidth);
 
         public unsafe int ReadTriggerWidth(int channelIndex, ref int TriggerWidth)
@@ -476,7 +476,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelMode">通道内部触发开关</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetExternalTrigger(Int64 controllerHandle, Int32 channelIndex, Int32 channelMode);
 
         public int SetExternalTrigger(int channelIndex, int channelMode)
@@ -492,7 +492,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelMode">通道内部触发开关</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadExternalTrigger(Int64 controllerHandle, Int32 channelIndex, Int32* channelMode);
 
         public unsafe int ReadExternalTrigger(int channelIndex, ref int ChannelMode)
@@ -512,7 +512,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="triggerWidth">闪光灯脉冲触发信号TIme</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_TimeTrobeTrigger(Int64 controllerHandle, Int32 channelIndex, Int32 triggerWidth);
 
         public int TimeTrobeTrigger(int channelIndex, int triggerWidth)
@@ -528,7 +528,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelMode">通道内部触发开关</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetoutputVoltage(Int64 controllerHandle, Int32 channelIndex, Int32 voltage);
 
         public int SetoutputVoltage(int channelIndex, int voltage)
@@ -545,7 +545,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelMode">Voltage 控制器地电压值</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadOutputVoltage(Int64 controllerHandle, Int32 channelIndex, Int32* voltage);
 
         public unsafe int ReadOutputVoltage(int channelIndex, ref int Voltage)
@@ -567,7 +567,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelMode">channelDefault默认状态下，光源通过通道状态0关闭，1开启</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetDefaultOutput(Int64 controllerHandle, Int32 channelIndex, Int32 channelDefault);
 
         public int SetDefaultOutput(int channelIndex, int channelDefault)
@@ -583,7 +583,7 @@ namespace LHController_VDC_CS
         /// <param name="channelIndex">光源的通道=index，索引，单个通道为0，依次按照最大编号累加，累加索引编号不要大于通道编号</param>
         /// <param name="channelDefault">channelDefault默认状态下，光源通过通道状态0关闭，1开启</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadDefaultOutput(Int64 controllerHandle, Int32 channelIndex, Int32* channelDefault);
 
         public unsafe int ReadDefaultOutput(int channelIndex, ref int ChannelDefault)
@@ -603,7 +603,7 @@ namespace LHController_VDC_CS
         /// <param name="inputOutput">光源外部控制端口的输入输出模式，1输入，2输出整数值 </param>
         /// <param name="externalmode">光源外部控制端口的模式，1，表示仅高触发，2表示仅低触发，0表示高底都触发</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SedExternalIOmode(Int64 controllerHandle, Int32 inputOutput, Int32 externalmode);
 
         public int SedExternalIOmode(int inputOutput, int externalmode)
@@ -619,7 +619,7 @@ namespace LHController_VDC_CS
         /// <param name="inputOutput">光源外部控制端口的输入输出模式，1输入，2输出整数值 </param>
         /// <param name="externalmode">光源外部控制端口的模式，1，表示仅高触发，2表示仅低触发，0表示高底都触发</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadExternalIOmode(Int64 controllerHandle, Int32 inputOutput, Int32* externalmode);
 
         public unsafe int ReadExternalIOmode(int inputOutput, ref int Externalmode)
@@ -638,7 +638,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="readInput">控制器的IO口是否有数据输入</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_ReadInput(Int64 controllerHandle, StringBuilder readInput);
 
         /// <summary>
@@ -656,7 +656,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="output">输出IO口，操作该口，外部控制端口的输入输出模式， 1输入2输出，仅控制器高电平输出，这样做的意义在于：控制器作为下位机可以返回数据到主控电脑，实现光源的外部数据控制  </param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetOutput(Int64 controllerHandle, StringBuilder output);
 
         /// <summary>
@@ -675,7 +675,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="alarm">输出的alarm结构体，包括是否有残余电压，是否有温度过高</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Readalarm(Int64 controllerHandle, StringBuilder alarm);
 
         /// <summary>
@@ -693,7 +693,7 @@ namespace LHController_VDC_CS
         /// </summary>
         /// <param name="controllerHandle">控制器句柄</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Clearedzalarm(Int64 controllerHandle);
 
         public int Clearedzalarm()
@@ -708,7 +708,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="temperature">控制器温度</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_Redtemperature(Int64 controllerHandle, Int32* temperature);
 
         public unsafe int Redtemperature(ref int Temperature)
@@ -726,7 +726,7 @@ namespace LHController_VDC_CS
         /// </summary>
         /// <param name="controllerHandle">控制器句柄</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Reboot(Int64 controllerHandle);
 
         public int Reboot()
@@ -739,7 +739,7 @@ namespace LHController_VDC_CS
         /// </summary>
         /// <param name="controllerHandle">控制器句柄</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Format(Int64 controllerHandle);
 
         public int Format()
@@ -754,7 +754,7 @@ namespace LHController_VDC_CS
         /// </summary>
         /// <param name="controllerHandle">控制器句柄</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Save(Int64 controllerHandle);
 
         public int Save()
@@ -771,7 +771,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="baudrate">波特率设置，从75~115200，此控制器默认为19200</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetComBaudrate(Int64 controllerHandle, Int32 baudrate);
 
         public int SetComBaudrate(int baudrate)
@@ -787,7 +787,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="serverPort">控制器软件Can的端口号为12416</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetServerIP(Int64 controllerHandle, String serverip);
 
         public int SetServerIP(string Serverip)
@@ -803,7 +803,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="subnetmask">服务器子网掩码IP地址格式，255.255.255.0</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetServerSubnetMask(Int64 controllerHandle, String subnetmask);
 
         public int SetServerSubnetMask(string Subnetmask)
@@ -818,7 +818,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="gateway">服务器网关IP地址格式， 10.201.47.1</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetServerGateway(Int64 controllerHandle, String gateway);
 
         public int SetServerGateway(string Gateway)
@@ -833,7 +833,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="clientIP"></param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetClientIP(Int64 controllerHandle, String clientIP);
 
         public int SetClientIP(string ClientIP)
@@ -847,7 +847,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="serverport">控制器的通信端口号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetServerPort(Int64 controllerHandle, int serverport);
 
         public int SetServerPort(int serverport)
@@ -861,7 +861,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="clientport">控制器的通信端口号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_SetClientPort(Int64 controllerHandle, int clientport);
 
         public int SetClientPort(int clientport)
@@ -881,7 +881,7 @@ namespace LHController_VDC_CS
         /// <param name="ServerPort">控制器的服务通信的端口号</param>
         /// <param name="ClientPort">控制器的客户的端通信的端口号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe Int32 LHController_ReadTCPIP(Int64 controllerHandle, StringBuilder serverIP, StringBuilder serverSubnetMask,
             StringBuilder serverGateway, StringBuilder clientIP, int* serverport, int* clientport);
 
@@ -905,7 +905,7 @@ namespace LHController_VDC_CS
         /// <param name="controllerHandle">控制器句柄</param>
         /// <param name="version">Version 是控制器固件版本编号</param>
         /// <returns>函数返回值返回函数执行情况，查错误值表，不正确的返回值都有其中一个错误值返回</returns>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern Int32 LHController_Readversion(Int64 controllerHandle, StringBuilder version);
 
         public int Readversion(StringBuilder Version)
@@ -918,7 +918,7 @@ namespace LHController_VDC_CS
         /// <summary>
         /// This import has no managed wrapper in the class and is not called by any method here.
         /// </summary>
-        [DllImport("LHController_VDC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(OPTControler_DLL, CallingConvention = CallingConvention.Cdecl)]
         private static extern void fun();
     }
 }
